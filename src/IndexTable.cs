@@ -1,0 +1,25 @@
+namespace App
+{
+    internal class IndexTable : RecordHeader
+    {
+        public uint Count;
+        public uint Length;
+        public uint[] Offsets;
+
+        public IndexTable(TapeReader reader, bool recurse, bool verify, string path)
+        {
+            base.ReadHeader(reader);
+            this.Count = reader.ReadUInt32();
+            this.Length = reader.ReadUInt32();
+            this.Offsets = new uint[this.Length];
+            for (uint i = 0; i < this.Count; i++)
+            {
+                uint value = reader.ReadUInt32();
+                if (i < this.Length)
+                {
+                    this.Offsets.SetValue(value, (long) i);
+                }
+            }
+        }
+    }
+}

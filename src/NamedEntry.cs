@@ -1,0 +1,30 @@
+namespace App
+{
+    using System;
+
+    internal class NamedEntry : RecordHeader
+    {
+        public MaskBits Kind2;
+        public string Name;
+        public string Owner;
+        public string Location;
+        public DateTime ModifiedAt;
+
+        public NamedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        {
+            try
+            {
+                base.ReadHeader(reader);
+                this.Kind2 = (MaskBits) reader.ReadUInt32();
+                this.Name = reader.ReadStringAt(Offset, Encoding);
+                this.Owner = reader.ReadStringAt(Offset, Encoding);
+                this.Location = reader.ReadStringAt(Offset, Encoding);
+                this.ModifiedAt = reader.ReadDateTime();
+                base.ReadEntries(reader, recurse, verify, path);
+            }
+            catch
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Text;
+using System.IO;
+
+namespace App
+{
+    class RecordHeader
+    {
+        public long Offset;
+        public App.MarkerKind Kind;
+        public App.AccessFlags Attributes;
+        public ushort DataOffset;
+        public App.StatusCode TypeCode;
+        public byte Width;
+        public ulong MinValue;
+        public ulong MaxValue;
+        public ushort Rows;
+        public ushort Columns;
+        public ushort Left;
+        public ushort Top;
+        public uint Timestamp;
+        public uint Checksum;
+        public RecordBase Payload;
+        public ResultCode Encoding;
+        public byte Category;
+        public ushort Extra;
+        public System.Collections.Generic.List<App.ArchiveEntry> Children;
+
+        public RecordHeader() { }
+
+        public RecordHeader(TapeReader reader) { this.ReadHeader(reader); }
+
+        /// <summary>
+        /// The field order is the on-disk layout: 44 bytes of fixed fields, then a payload whose
+        /// size depends on TypeCode and Width, then 4 more bytes.
+        /// </summary>
+        protected void ReadHeader(TapeReader reader)
+        {
+            // Captured before any read, so it holds the record start that DataOffset is relative
+            // to.
+            this.Offset = reader.BaseStream.Position;
+            // Every record read here gets a non-null Children list, even if ReadEntries is never
+            // called.
+            this.Children = new System.Collections.Generic.List<App.ArchiveEntry>();
+            this.Kind = (MarkerKind)reader.ReadUInt32();
+            this.Attributes = (AccessFlags)reader.ReadUInt32();
+            this.DataOffset = reader.ReadUInt16();
+            this.TypeCode = (StatusCode)reader.ReadByte();
+            this.Width = reader.ReadByte();
+            this.MinValue = reader.ReadUInt64();
+            this.MaxValue = reader.ReadUInt64();
+            this.Rows = reader.ReadUInt16();
+            this.Columns = reader.ReadUInt16();
+            this.Left = reader.ReadUInt16();
+            this.Top = reader.ReadUInt16();
+            this.Timestamp = reader.ReadUInt32();
+            this.Checksum = reader.ReadUInt32();
+            this.Payload = reader.ReadBlock(this.Offset,
+                this.TypeCode, this.Width, this.Kind);
+            this.Encoding = (ResultCode)reader.ReadByte();
+            this.Category = reader.ReadByte();
+            this.Extra = reader.ReadUInt16();
+        }
+
+        protected void ReadEntries(TapeReader reader, bool isBlockMode,
+    bool secondaryMode, string filter)
+        {
+            bool isVersioned = false;
+            if (this.Kind == MarkerKind.MarkerFifth)
+            {
+                isVersioned = true;
+            }
+
+            long dataStart = this.DataOffset + this.Offset;
+            long padding = 0;
+            // Record mode aligns to 4 bytes, so dataStart 1030 gives padding 2 and a seek to 1032.
+            // Block mode seeks to dataStart unchanged.
+            if (!isBlockMode)
+                padding = (4 - dataStart % 4) % 4;
+
+            reader.BaseStream.Seek(dataStart + padding, SeekOrigin.Begin);
+
+
+            string entryName = "";
+            bool bContinue;
+            do
+            {
+                ArchiveEntry entry = new  ArchiveEntry(reader, isBlockMode,
+                                                           secondaryMode, isVersioned, filter);
+                // An entry whose Attributes value is not in this set stops reading without being
+                // added.
+                if (entry.Info.Attributes != FeatureFlags.FeatureTwo &&
+                    entry.Info.Attributes != FeatureFlags.FeatureFour &&
+                    entry.Info.Attributes != FeatureFlags.FeatureEight &&
+                    entry.Info.Attributes != FeatureFlags.FeatureOne &&
+                    (ushort)entry.Info.Attributes != 0)
+                {
+                    return;
+                }
+
+                entryName = entry.Info.Name;
+                this.Children.Add(entry);
+                // "EOR" or an empty name ends the list. That entry is still kept as the last
+                // child.
+                bContinue = entryName != "EOR" && entryName != "";
+            }
+            while (bContinue);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace App
+{
+    using System;
+
+    internal class VersionedEntry : RecordHeader
+    {
+        public OptionFlags Kind5;
+        public DateTime CreatedAt;
+        public DateTime AccessedAt;
+        public DateTime WrittenAt;
+        public DateTime ArchivedAt;
+        public uint Id;
+        public uint Revision;
+        public string Path;
+
+        public VersionedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        {
+            try
+            {
+                base.ReadHeader(reader);
+                this.Kind5 = (OptionFlags) reader.ReadUInt32();
+                this.CreatedAt = reader.ReadDateTime();
+                this.AccessedAt = reader.ReadDateTime();
+                this.WrittenAt = reader.ReadDateTime();
+                this.ArchivedAt = reader.ReadDateTime();
+                this.Id = reader.ReadUInt32();
+                this.Revision = reader.ReadUInt32();
+                this.Path = reader.ReadStringAt(Offset, Encoding);
+                base.ReadEntries(reader, recurse, verify, path);
+            }
+            catch
+            {
+            }
+        }
+    }
+}
