@@ -175,7 +175,7 @@ namespace App
                 // Read the file out of the backup file
                 Parent.Reader.BaseStream.Seek(iAddress, SeekOrigin.Begin);
 
-                Parent.Reader.ReadData(Parent.IsBlockMode, true, PathInsideFolder(sOutputFolder, sBackupFileName));
+                Parent.Reader.ReadRecord(Parent.IsBlockMode, true, PathInsideFolder(sOutputFolder, sBackupFileName));
             }
 
             return true;

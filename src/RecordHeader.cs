@@ -31,8 +31,9 @@ namespace App
         public RecordHeader(TapeReader reader) { this.ReadHeader(reader); }
 
         /// <summary>
-        /// The field order is the on-disk layout: 44 bytes of fixed fields, then a payload whose
-        /// size depends on TypeCode and Width, then 4 more bytes.
+        /// The field order is the on-disk layout: 44 bytes of fixed fields, a four-byte descriptor
+        /// of the payload, which lies elsewhere in the record and whose class depends on TypeCode
+        /// and Width, then 4 more bytes.
         /// </summary>
         protected void ReadHeader(TapeReader reader)
         {
@@ -57,6 +58,8 @@ namespace App
             this.Checksum = reader.ReadUInt32();
             this.Payload = reader.ReadBlock(this.Offset,
                 this.TypeCode, this.Width, this.Kind);
+            // Reading goes on just past the descriptor, wherever the payload left the reader.
+            reader.BaseStream.Position = this.Offset + 48;
             this.Encoding = (ResultCode)reader.ReadByte();
             this.Category = reader.ReadByte();
             this.Extra = reader.ReadUInt16();
@@ -87,22 +90,22 @@ namespace App
             {
                 ArchiveEntry entry = new  ArchiveEntry(reader, isBlockMode,
                                                            secondaryMode, isVersioned, filter);
-                // An entry whose Attributes value is not in this set stops reading without being
+                // An entry whose Format value is not in this set stops reading without being
                 // added.
-                if (entry.Info.Attributes != FeatureFlags.FeatureTwo &&
-                    entry.Info.Attributes != FeatureFlags.FeatureFour &&
-                    entry.Info.Attributes != FeatureFlags.FeatureEight &&
-                    entry.Info.Attributes != FeatureFlags.FeatureOne &&
-                    (ushort)entry.Info.Attributes != 0)
+                if (entry.Info.Format != FeatureFlags.FeatureTwo &&
+                    entry.Info.Format != FeatureFlags.FeatureFour &&
+                    entry.Info.Format != FeatureFlags.FeatureEight &&
+                    entry.Info.Format != FeatureFlags.FeatureOne &&
+                    (ushort)entry.Info.Format != 0)
                 {
                     return;
                 }
 
                 entryName = entry.Info.Name;
                 this.Children.Add(entry);
-                // "EOR" or an empty name ends the list. That entry is still kept as the last
-                // child.
-                bContinue = entryName != "EOR" && entryName != "";
+                // "EOR" and a NUL, or an empty name, ends the list. That entry is still kept as
+                // the last child.
+                bContinue = entryName != "EOR\0" && entryName != "";
             }
             while (bContinue);
         }

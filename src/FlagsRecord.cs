@@ -1,0 +1,11 @@
+namespace App
+{
+    class FlagsRecord : RecordBase
+    {
+        uint flags;
+        public FlagsRecord(TapeReader reader)
+        {
+            flags = reader.ReadUInt32();
+        }
+    }
+}

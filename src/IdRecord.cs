@@ -1,0 +1,11 @@
+namespace App
+{
+    class IdRecord : RecordBase
+    {
+        uint id;
+        public IdRecord(TapeReader reader)
+        {
+            id = reader.ReadUInt32();
+        }
+    }
+}

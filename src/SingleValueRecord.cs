@@ -1,0 +1,11 @@
+namespace App
+{
+    class SingleValueRecord : RecordBase
+    {
+        uint value;
+        public SingleValueRecord(TapeReader reader)
+        {
+            value = reader.ReadUInt32();
+        }
+    }
+}
