@@ -47,14 +47,14 @@ namespace App.Tests
         }
 
         [Fact]
-        public void PayloadsOnFolderAndFileRecordsGiveTheSameTree()
+        public async Task PayloadsOnFolderAndFileRecordsGiveTheSameTree()
         {
             ArchiveNode plain = Parse(TapeFile.Sample(), 0, new List<int>(), new List<string>());
             // A reader left at the payload makes this scan run on without end.
             Task<ArchiveNode> withPayloads = Task.Run(() => Parse(TapeFile.Sample(payloads: true), 0, new List<int>(), new List<string>()));
 
-            Assert.True(withPayloads.Wait(TimeSpan.FromSeconds(30)));
-            Assert.Equal(TapeFile.Describe(plain), TapeFile.Describe(withPayloads.Result));
+            Assert.Same(withPayloads, await Task.WhenAny(withPayloads, Task.Delay(TimeSpan.FromSeconds(30))));
+            Assert.Equal(TapeFile.Describe(plain), TapeFile.Describe(await withPayloads));
         }
 
         [Theory]
