@@ -1,15 +1,12 @@
-using System;
 namespace App
 {
-    class AltLongBlobRecord : RecordBase
+    /// <summary>
+    /// The file records' long blob, laid out as LongBlobRecord.
+    /// </summary>
+    class AltLongBlobRecord : LongBlobRecord
     {
-        uint length;
-        byte[] data;
-        public AltLongBlobRecord(TapeReader reader)
+        public AltLongBlobRecord(TapeReader reader) : base(reader)
         {
-            length = reader.ReadUInt32();
-            // Capped at the bytes left, as ArchiveEntry caps its data.
-            data = reader.ReadBytes((int)Math.Min(length, reader.BaseStream.Length - reader.BaseStream.Position));
         }
     }
 }
