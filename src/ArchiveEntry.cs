@@ -127,29 +127,31 @@ namespace App
         {
             try
             {
-                FileStream rf = new FileStream(outputPath, FileMode.Create);
-                byte[] readdata = new byte[1024];
-                int size = 1 * 1024 * 1024;
-                int lengh = 0;
-                do
+                using (FileStream rf = new FileStream(outputPath, FileMode.Create))
                 {
-                    if (position + size < endPosition)
+                    byte[] readdata = new byte[1024];
+                    int size = 1 * 1024 * 1024;
+                    int lengh = 0;
+                    do
                     {
-                        lengh = size;
-                    }
-                    else
-                    {
-                        // The last chunk is smaller than size, so the cast to int holds.
-                        lengh = (int)(endPosition - position);
-                    }
-                    readdata = reader.ReadBytes(lengh);
-                    if (readdata.Length == 0)
-                    {
-                        break;
-                    }
-                    rf.Write(readdata, 0,
-                        readdata.Length); position += lengh;
-                } while (position < endPosition); rf.Close();
+                        if (position + size < endPosition)
+                        {
+                            lengh = size;
+                        }
+                        else
+                        {
+                            // The last chunk is smaller than size, so the cast to int holds.
+                            lengh = (int)(endPosition - position);
+                        }
+                        readdata = reader.ReadBytes(lengh);
+                        if (readdata.Length == 0)
+                        {
+                            break;
+                        }
+                        rf.Write(readdata, 0,
+                            readdata.Length); position += lengh;
+                    } while (position < endPosition);
+                }
             }
             catch { }
         }

@@ -218,13 +218,10 @@ namespace App
         /// </summary>
         public static string ReadStringFromFile(string sFileName)
         {
-            BinaryReader br = new BinaryReader(new FileStream(sFileName, FileMode.Open, FileAccess.Read));
-
-            string sVersion = br.ReadString();
-
-            br.Close();
-
-            return sVersion;
+            using (BinaryReader br = new BinaryReader(new FileStream(sFileName, FileMode.Open, FileAccess.Read)))
+            {
+                return br.ReadString();
+            }
         }
 
         /// <summary>
@@ -234,15 +231,14 @@ namespace App
         {
             ArchiveNode bfileFirst = new ArchiveNode();
 
-            BinaryReader br = new BinaryReader(new FileStream(sFileName, FileMode.Open, FileAccess.Read));
+            using (BinaryReader br = new BinaryReader(new FileStream(sFileName, FileMode.Open, FileAccess.Read)))
+            {
+                // We don't really store anything in this structure, but we need to skip it because 
+                //  the ReadFromDataStream function doesn't skip it.
+                string sVersion = br.ReadString();
 
-            // We don't really store anything in this structure, but we need to skip it because 
-            //  the ReadFromDataStream function doesn't skip it.
-            string sVersion = br.ReadString();
-
-            bfileFirst.ReadFromDataStream(br);
-
-            br.Close();
+                bfileFirst.ReadFromDataStream(br);
+            }
 
             return bfileFirst;
         }

@@ -24,6 +24,10 @@ namespace App
             }
             catch
             {
+                // A block scan keeps what was read and goes on at the next block. A record scan
+                // would go on from inside this record, so the error goes to the caller.
+                if (!recurse)
+                    throw;
             }
         }
     }

@@ -51,7 +51,7 @@ namespace App
                     // The marker is treated as four bytes long and accepted only when followed by
                     // a zero byte or when it ends at or past the window end; otherwise structId
                     // stays 0 and null is returned.
-                    if (offset + 4 < 1024 && holdFirstBytes[offset + 4] != 0)
+                    if (offset + 4 < holdFirstBytes.Length && holdFirstBytes[offset + 4] != 0)
                     {
 
                     }
@@ -67,7 +67,7 @@ namespace App
                 {
                     //if the blockType bytes are not the last 4 bytes, then reset the stream and create a block
                     offset = holdFirstBytesString.IndexOf(StringPool.ReadString(108));
-                    if (offset + 4 < 1024 && holdFirstBytes[offset + 4] != 0)
+                    if (offset + 4 < holdFirstBytes.Length && holdFirstBytes[offset + 4] != 0)
                     {
 
                     }
@@ -81,7 +81,7 @@ namespace App
                 {
                     //if the blockType bytes are not the last 4 bytes, then reset the stream and create a block
                     offset = holdFirstBytesString.IndexOf(StringPool.ReadString(117));
-                    if (offset + 4 < 1024 && holdFirstBytes[offset + 4] != 0)
+                    if (offset + 4 < holdFirstBytes.Length && holdFirstBytes[offset + 4] != 0)
                     {
 
                     }
@@ -97,7 +97,7 @@ namespace App
                 {
                     //if the blockType bytes are not the last 4 bytes, then reset the stream and create a block
                     offset = holdFirstBytesString.IndexOf(StringPool.ReadString(126));
-                    if (offset + 4 < 1024 && holdFirstBytes[offset + 4] != 0)
+                    if (offset + 4 < holdFirstBytes.Length && holdFirstBytes[offset + 4] != 0)
                     {
 
                     }

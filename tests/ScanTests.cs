@@ -57,6 +57,29 @@ namespace App.Tests
             Assert.Equal(TapeFile.Describe(plain), TapeFile.Describe(await withPayloads));
         }
 
+        // The first date of the record is damaged along with the four bytes after it, which the
+        // scan would otherwise take for the next record. The tree keeps what came before it.
+        [Theory]
+        [InlineData((uint)MarkerKind.MarkerSecond, 88, 1)]
+        [InlineData((uint)MarkerKind.MarkerThird, 68, 2)]
+        [InlineData((uint)MarkerKind.MarkerFourth, 56, 3)]
+        [InlineData((uint)MarkerKind.MarkerFifth, 56, 4)]
+        public async Task RecordScanEndsAtADamagedRecord(uint kind, int dateAt, int nodesBefore)
+        {
+            byte[] bytes = File.ReadAllBytes(TapeFile.Sample());
+            int record = 0;
+            while (BitConverter.ToUInt32(bytes, record) != kind)
+                record += 4;
+            for (int i = 0; i < 9; i++)
+                bytes[record + dateAt + i] = 0xFF;
+            string path = TapeFile.Save(bytes);
+
+            Task<ArchiveNode> scan = Task.Run(() => Parse(path, 0, new List<int>(), new List<string>()));
+
+            Assert.Same(scan, await Task.WhenAny(scan, Task.Delay(TimeSpan.FromSeconds(30))));
+            Assert.Equal(nodesBefore, TapeFile.Describe(await scan).Split('\n').Length - 1);
+        }
+
         [Theory]
         [InlineData(true, 0)]
         [InlineData(false, 1)]
