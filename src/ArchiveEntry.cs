@@ -81,10 +81,9 @@ namespace App
                     // 4 = 2, and position 12 gives 0.
                     padding = (4 - (reader.BaseStream.Position % 4)) % 4;
                     reader.BaseStream.Seek(padding, SeekOrigin.Current);
-                    byte[] tagBytes = new byte[4];
                     // Peeks at the word after the padding to see whether a known tag or all zeros
                     // starts there.
-                    tagBytes = reader.ReadBytes(4);
+                    byte[] tagBytes = reader.ReadBytes(4);
                     string tag = Encoding.ASCII.GetString(tagBytes);
                     if (
                         (tag.Contains(StringPool.ReadString(81)))
@@ -129,27 +128,26 @@ namespace App
             {
                 using (FileStream rf = new FileStream(outputPath, FileMode.Create))
                 {
-                    byte[] readdata = new byte[1024];
                     int size = 1 * 1024 * 1024;
-                    int lengh = 0;
+                    int length = 0;
                     do
                     {
                         if (position + size < endPosition)
                         {
-                            lengh = size;
+                            length = size;
                         }
                         else
                         {
                             // The last chunk is smaller than size, so the cast to int holds.
-                            lengh = (int)(endPosition - position);
+                            length = (int)(endPosition - position);
                         }
-                        readdata = reader.ReadBytes(lengh);
+                        byte[] readdata = reader.ReadBytes(length);
                         if (readdata.Length == 0)
                         {
                             break;
                         }
                         rf.Write(readdata, 0,
-                            readdata.Length); position += lengh;
+                            readdata.Length); position += length;
                     } while (position < endPosition);
                 }
             }

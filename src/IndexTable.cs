@@ -17,7 +17,7 @@ namespace App
                 uint value = reader.ReadUInt32();
                 if (i < this.Length)
                 {
-                    this.Offsets.SetValue(value, (long) i);
+                    this.Offsets[i] = value;
                 }
             }
         }

@@ -1,16 +1,17 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Collections.Generic;
 
 namespace App
 {
     class RecordHeader
     {
         public long Offset;
-        public App.MarkerKind Kind;
-        public App.AccessFlags Attributes;
+        public MarkerKind Kind;
+        public AccessFlags Attributes;
         public ushort DataOffset;
-        public App.StatusCode TypeCode;
+        public StatusCode TypeCode;
         public byte Width;
         public ulong MinValue;
         public ulong MaxValue;
@@ -24,7 +25,7 @@ namespace App
         public ResultCode Encoding;
         public byte Category;
         public ushort Extra;
-        public System.Collections.Generic.List<App.ArchiveEntry> Children;
+        public List<ArchiveEntry> Children;
 
         public RecordHeader() { }
 
@@ -42,7 +43,7 @@ namespace App
             this.Offset = reader.BaseStream.Position;
             // Every record read here gets a non-null Children list, even if ReadEntries is never
             // called.
-            this.Children = new System.Collections.Generic.List<App.ArchiveEntry>();
+            this.Children = new List<ArchiveEntry>();
             this.Kind = (MarkerKind)reader.ReadUInt32();
             this.Attributes = (AccessFlags)reader.ReadUInt32();
             this.DataOffset = reader.ReadUInt16();
@@ -96,7 +97,7 @@ namespace App
                     entry.Info.Format != FeatureFlags.FeatureFour &&
                     entry.Info.Format != FeatureFlags.FeatureEight &&
                     entry.Info.Format != FeatureFlags.FeatureOne &&
-                    (ushort)entry.Info.Format != 0)
+                    entry.Info.Format != 0)
                 {
                     return;
                 }

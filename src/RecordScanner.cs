@@ -63,10 +63,9 @@ namespace App
         {
             this.isBlockMode = false;
             this.cancelled = false;
-            FileEntry fileEntry;
 
             // A null first record switches the scan to fixed 1 KB blocks.
-            fileEntry = (FileEntry)this.reader.ReadRecord(
+            FileEntry fileEntry = (FileEntry)this.reader.ReadRecord(
                 this.isBlockMode, false, "");
             if (fileEntry == null) this.isBlockMode = true;
             IndexTable indexTable = null;
@@ -141,9 +140,7 @@ namespace App
                         this.reader.BaseStream.Position = blockPosition;
                     }
 
-                    RecordHeader record;
-
-                    record = this.reader.ReadRecord(
+                    RecordHeader record = this.reader.ReadRecord(
                         this.isBlockMode, false, "");
 
                     // Block mode takes the kind from the record just read; record mode keeps the
@@ -160,36 +157,29 @@ namespace App
                     {
                         try
                         {
-                            ExtendedEntry extendedEntry;
-                            extendedEntry = (ExtendedEntry)record;
+                            ExtendedEntry extendedEntry = (ExtendedEntry)record;
 
                             // A session with an empty title is skipped, so later roots attach to
                             // the previous session.
                             if (extendedEntry.Title != "")
                             {
-                                ArchiveNode pendingNode = root.AddPending(
+                                sessionNode = root.AddPending(
                                     "Start Date=" +
                                         extendedEntry.Height +
                                         " Start Time=" +
                                         extendedEntry.Title, record.Offset);
-
-                                sessionNode = pendingNode;
                             }
                         }
                         catch { }
                     }
                     else if (kind == MarkerKind.MarkerThird)
                     {
-                        NamedEntry namedEntry;
-                        namedEntry = (NamedEntry)record;
+                        NamedEntry namedEntry = (NamedEntry)record;
 
                         if (namedEntry.Name != "")
                         {
-
-                            ArchiveNode addedRoot = sessionNode.AddRoot(
+                            rootNode = sessionNode.AddRoot(
                                 namedEntry.Name, record.Offset);
-
-                            rootNode = addedRoot;
                         }
                     }
                     else if (kind == MarkerKind.MarkerFourth)
@@ -200,9 +190,8 @@ namespace App
                             // an empty name. Its offset is 1024 * 3 = 3072.
                             if (rootNode.Name == "")
                             {
-                                ArchiveNode fillerRoot = sessionNode.AddRoot(
+                                rootNode = sessionNode.AddRoot(
                                     "补充1KB Dat初始化数据", 1024 * 3);
-                                rootNode = fillerRoot;
                             }
                         }
 
@@ -214,12 +203,8 @@ namespace App
                         // little-endian. Any other encoding adds no folder.
                         if ((timestampedEntry.Kind4 & ExtendedFlags.ExtendedSix) == ExtendedFlags.ExtendedSix)
                         {
-                            List<ArchiveEntry> entries = timestampedEntry.Children;
-                            foreach (ArchiveEntry item in entries)
+                            foreach (ArchiveEntry entry in timestampedEntry.Children)
                             {
-                                ArchiveEntry entry;
-                                entry = (ArchiveEntry)item;
-
                                 if (entry.Info.Name == "TextFile")
                                 {
                                     if (timestampedEntry.Encoding == ResultCode.ResultOne)
@@ -263,11 +248,8 @@ namespace App
 
                         if ((versionedEntry.Kind5 & OptionFlags.FlagSix) != 0)
                         {
-                            List<ArchiveEntry> entries = versionedEntry.Children;
-                            foreach (ArchiveEntry item in entries)
+                            foreach (ArchiveEntry entry in versionedEntry.Children)
                             {
-                                ArchiveEntry entry;
-                                entry = (ArchiveEntry)item;
                                 // Unlike folder names, the label text is kept whole, with nothing
                                 // trimmed.
                                 if (entry.Info.Name == "EquipmentLabel")
@@ -316,7 +298,7 @@ namespace App
                         {
                             nextReportPosition += 1024 * 1024;
                             string strPosition = this.FormatSize(this.reader.BaseStream.Position);
-                            this.ProgressChanged((Int32)0, "读取: " + strPosition + "/" + strFileLength);
+                            this.ProgressChanged(0, "读取: " + strPosition + "/" + strFileLength);
                         }
                     }
                     else

@@ -34,8 +34,7 @@ namespace App
             {
 
                 long beginPosition = this.BaseStream.Position;
-                byte[] holdFirstBytes = new byte[1024];
-                holdFirstBytes = this.ReadBytes(1024);
+                byte[] holdFirstBytes = this.ReadBytes(1024);
                 // ASCII decoding gives one char per byte, so a char index found in this string is
                 // also the byte offset used to seek below.
                 string holdFirstBytesString = System.Text.Encoding.ASCII.GetString(holdFirstBytes);
@@ -229,7 +228,7 @@ namespace App
 
             ushort offset = this.ReadUInt16();
             // For example, beginPositionInBytes 2048 and offset 0x40 seek to 2112.
-            long test1 = this.BaseStream.Seek(beginPositionInBytes + offset, SeekOrigin.Begin);
+            this.BaseStream.Seek(beginPositionInBytes + offset, SeekOrigin.Begin);
 
 
             if (typeHint == StatusCode.StatusOne && width == 0)
@@ -330,7 +329,7 @@ namespace App
             }
             // No match: skip past the four-byte descriptor so the next descriptor can be read, and
             // return an empty record.
-            long test = this.BaseStream.Seek(currentPosition + 4, SeekOrigin.Begin);
+            this.BaseStream.Seek(currentPosition + 4, SeekOrigin.Begin);
             return new RecordBase();
 
 
@@ -346,19 +345,19 @@ namespace App
 
             ushort length = this.ReadUInt16();
             long stringPosition = beginPositionInBytes + this.ReadUInt16();
-            long test1 = this.BaseStream.Seek(stringPosition, SeekOrigin.Begin);
+            this.BaseStream.Seek(stringPosition, SeekOrigin.Begin);
 
             string returnString;
             if (stringType == ResultCode.ResultOne)
             {
-                byte[] holdBytes = this.ReadBytes((int)length);
+                byte[] holdBytes = this.ReadBytes(length);
 
                 ASCIIEncoding ae = new ASCIIEncoding();
                 returnString = ae.GetString(holdBytes);
             }
             else if (stringType == ResultCode.ResultTwo)
             {
-                byte[] holdBytes = this.ReadBytes((int)length);
+                byte[] holdBytes = this.ReadBytes(length);
 
                 UnicodeEncoding ae = new UnicodeEncoding();
                 // UnicodeEncoding defaults to little-endian UTF-16.
@@ -368,7 +367,7 @@ namespace App
             {
                 returnString = "";
             }
-            long test = this.BaseStream.Seek(currentPosition + 4, SeekOrigin.Begin);
+            this.BaseStream.Seek(currentPosition + 4, SeekOrigin.Begin);
             return returnString;
         }
         /// <summary>
