@@ -21,7 +21,7 @@ namespace App
         public byte Channel;
         public byte Priority;
 
-        public ExtendedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public ExtendedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             try
             {
@@ -42,13 +42,13 @@ namespace App
                 this.Offset2 = reader.ReadSByte();
                 this.Channel = reader.ReadByte();
                 this.Priority = reader.ReadByte();
-                base.ReadEntries(reader, recurse, verify, path);
+                base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
             }
             catch
             {
                 // A block scan keeps what was read and goes on at the next block. A record scan
                 // would go on from inside this record, so the error goes to the caller.
-                if (!recurse)
+                if (!isBlockMode)
                     throw;
             }
         }

@@ -19,7 +19,7 @@ namespace App
         public DateTime CreatedAt;
         public byte Status;
 
-        public FileEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public FileEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
             this.Offset4 = reader.ReadUInt32();
@@ -36,7 +36,7 @@ namespace App
             this.RowCount = reader.ReadUInt16();
             this.CreatedAt = reader.ReadDateTime();
             this.Status = reader.ReadByte();
-            base.ReadEntries(reader, recurse, verify, path);
+            base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace App
         public uint Length;
         public uint[] Offsets;
 
-        public IndexTable(TapeReader reader, bool recurse, bool verify, string path)
+        public IndexTable(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
             this.Count = reader.ReadUInt32();

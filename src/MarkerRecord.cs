@@ -2,10 +2,10 @@ namespace App
 {
     internal class MarkerRecord : RecordHeader
     {
-        public MarkerRecord(TapeReader reader, bool recurse, bool verify, string path)
+        public MarkerRecord(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
-            base.ReadEntries(reader, recurse, verify, path);
+            base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
         }
     }
 }

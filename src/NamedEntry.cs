@@ -10,7 +10,7 @@ namespace App
         public string Location;
         public DateTime ModifiedAt;
 
-        public NamedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public NamedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             try
             {
@@ -20,13 +20,13 @@ namespace App
                 this.Owner = reader.ReadStringAt(Offset, Encoding);
                 this.Location = reader.ReadStringAt(Offset, Encoding);
                 this.ModifiedAt = reader.ReadDateTime();
-                base.ReadEntries(reader, recurse, verify, path);
+                base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
             }
             catch
             {
                 // A block scan keeps what was read and goes on at the next block. A record scan
                 // would go on from inside this record, so the error goes to the caller.
-                if (!recurse)
+                if (!isBlockMode)
                     throw;
             }
         }

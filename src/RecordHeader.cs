@@ -67,7 +67,7 @@ namespace App
         }
 
         protected void ReadEntries(TapeReader reader, bool isBlockMode,
-    bool secondaryMode, string filter)
+    bool extractFiles, string outputPath)
         {
             bool isVersioned = false;
             if (this.Kind == MarkerKind.MarkerFifth)
@@ -90,7 +90,7 @@ namespace App
             do
             {
                 ArchiveEntry entry = new  ArchiveEntry(reader, isBlockMode,
-                                                           secondaryMode, isVersioned, filter);
+                                                           extractFiles, isVersioned, outputPath);
                 // An entry whose Format value is not in this set stops reading without being
                 // added.
                 if (entry.Info.Format != FeatureFlags.FeatureTwo &&

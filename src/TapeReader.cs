@@ -21,16 +21,16 @@ namespace App
 
         }
         /// <summary>
-        /// Returns null when no known marker is found, so callers must check. From a database file
+        /// Returns null when no known marker is found, so callers must check. In block mode
         /// only the second to fifth kinds can be produced.
         /// </summary>
-        public RecordHeader ReadRecord(bool runningFromDbFile, bool hasShortCovId, string fileName)
+        public RecordHeader ReadRecord(bool isBlockMode, bool extractFiles, string outputPath)
         {
 
             MarkerKind structId = 0;
             //get the stream position 
             //read the first 1024 bytes to determine the block type
-            if (runningFromDbFile)
+            if (isBlockMode)
             {
 
                 long beginPosition = this.BaseStream.Position;
@@ -119,57 +119,57 @@ namespace App
                 case MarkerKind.MarkerFirst:
                     {
 
-                        return new FileEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new FileEntry(this, isBlockMode, extractFiles, outputPath);
 
                     }
                 case MarkerKind.MarkerSecond:
                     {
 
-                        return new ExtendedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new ExtendedEntry(this, isBlockMode, extractFiles, outputPath);
                     }
                 case MarkerKind.MarkerThird:
                     {
 
-                        return new NamedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new NamedEntry(this, isBlockMode, extractFiles, outputPath);
 
                     }
                 case MarkerKind.MarkerFourth:
                     {
 
-                        return new TimestampedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new TimestampedEntry(this, isBlockMode, extractFiles, outputPath);
 
                     }
                 case MarkerKind.MarkerFifth:
                     {
 
-                        return new VersionedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new VersionedEntry(this, isBlockMode, extractFiles, outputPath);
 
 
                     }
                 case MarkerKind.MarkerSixth:
                     {
 
-                        return new SizedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new SizedEntry(this, isBlockMode, extractFiles, outputPath);
 
                     }
                 case MarkerKind.MarkerSeventh:
                     {
 
-                        return new MarkerRecord(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new MarkerRecord(this, isBlockMode, extractFiles, outputPath);
                     }
                 case MarkerKind.MarkerEighth:
                     {
-                        return new TimedEntry(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new TimedEntry(this, isBlockMode, extractFiles, outputPath);
 
                     }
                 case MarkerKind.MarkerNinth:
                     {
 
-                        return new ValueRecord(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new ValueRecord(this, isBlockMode, extractFiles, outputPath);
                     }
                 case MarkerKind.MarkerTenth:
                     {
-                        return new IndexTable(this, runningFromDbFile, hasShortCovId, fileName);
+                        return new IndexTable(this, isBlockMode, extractFiles, outputPath);
 
 
                     }

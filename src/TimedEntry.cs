@@ -12,7 +12,7 @@ namespace App
         public ushort Minor;
         public DateTime ModifiedAt;
 
-        public TimedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public TimedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
             this.Flags = (PermissionFlags) reader.ReadUInt32();
@@ -22,7 +22,7 @@ namespace App
             this.Major = reader.ReadUInt16();
             this.Minor = reader.ReadUInt16();
             this.ModifiedAt = reader.ReadDateTime();
-            base.ReadEntries(reader, recurse, verify, path);
+            base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
         }
     }
 }

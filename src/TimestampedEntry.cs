@@ -12,7 +12,7 @@ namespace App
         public uint Id;
         public string Path;
 
-        public TimestampedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public TimestampedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             try
             {
@@ -24,13 +24,13 @@ namespace App
                 this.ArchivedAt = reader.ReadDateTime();
                 this.Id = reader.ReadUInt32();
                 this.Path = reader.ReadStringAt(Offset, Encoding).Replace('\0', '\\');
-                base.ReadEntries(reader, recurse, verify, path);
+                base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
             }
             catch
             {
                 // A block scan keeps what was read and goes on at the next block. A record scan
                 // would go on from inside this record, so the error goes to the caller.
-                if (!recurse)
+                if (!isBlockMode)
                     throw;
             }
         }

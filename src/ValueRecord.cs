@@ -4,11 +4,11 @@ namespace App
     {
         public ulong Value;
 
-        public ValueRecord(TapeReader reader, bool recurse, bool verify, string path)
+        public ValueRecord(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
             this.Value = reader.ReadUInt64();
-            base.ReadEntries(reader, recurse, verify, path);
+            base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
         }
     }
 }

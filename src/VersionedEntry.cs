@@ -13,7 +13,7 @@ namespace App
         public uint Revision;
         public string Path;
 
-        public VersionedEntry(TapeReader reader, bool recurse, bool verify, string path)
+        public VersionedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             try
             {
@@ -26,13 +26,13 @@ namespace App
                 this.Id = reader.ReadUInt32();
                 this.Revision = reader.ReadUInt32();
                 this.Path = reader.ReadStringAt(Offset, Encoding);
-                base.ReadEntries(reader, recurse, verify, path);
+                base.ReadEntries(reader, isBlockMode, extractFiles, outputPath);
             }
             catch
             {
                 // A block scan keeps what was read and goes on at the next block. A record scan
                 // would go on from inside this record, so the error goes to the caller.
-                if (!recurse)
+                if (!isBlockMode)
                     throw;
             }
         }
