@@ -22,7 +22,7 @@ namespace App
                 // the other fields keep their defaults.
                 if ((reader.BaseStream.Position + 22) < reader.BaseStream.Length)
                 {
-                    Name = reader.ReadString(4, ResultCode.ResultOne);
+                    Name = reader.ReadString(4, ResultCode.Ascii);
                     Format = (FeatureFlags)reader.ReadUInt16();
                     Flags = (OptionBits)reader.ReadUInt16();
                     Size = reader.ReadUInt64();

@@ -7,7 +7,7 @@ namespace App
         public NamedRecord(TapeReader reader)
         {
             length = reader.ReadUInt16();
-            name = reader.ReadString(length, ResultCode.ResultOne);
+            name = reader.ReadString(length, ResultCode.Ascii);
         }
     }
 }

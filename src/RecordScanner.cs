@@ -199,7 +199,7 @@ namespace App
 
                         ArchiveNode addedFolder = null;
                         // With ExtendedSix set, the folder name comes from the "TextFile" child.
-                        // ResultOne data is read as ASCII and ResultTwo data as UTF-16
+                        // Ascii data is read as ASCII and Unicode data as UTF-16
                         // little-endian. Any other encoding adds no folder.
                         if ((timestampedEntry.Kind4 & ExtendedFlags.ExtendedSix) == ExtendedFlags.ExtendedSix)
                         {
@@ -207,7 +207,7 @@ namespace App
                             {
                                 if (entry.Info.Name == "TextFile")
                                 {
-                                    if (timestampedEntry.Encoding == ResultCode.ResultOne)
+                                    if (timestampedEntry.Encoding == ResultCode.Ascii)
                                     {
                                         ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                                         string asciiText = asciiEncoding.GetString(entry.Data);
@@ -216,7 +216,7 @@ namespace App
                                         asciiText = asciiText.Substring(0, asciiText.Length - 1);
                                         addedFolder = rootNode.AddFolder(asciiText, record.Offset);
                                     }
-                                    else if (timestampedEntry.Encoding == ResultCode.ResultTwo)
+                                    else if (timestampedEntry.Encoding == ResultCode.Unicode)
                                     {
                                         UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
                                         string unicodeText = unicodeEncoding.GetString(entry.Data);
@@ -254,13 +254,13 @@ namespace App
                                 // trimmed.
                                 if (entry.Info.Name == "EquipmentLabel")
                                 {
-                                    if (versionedEntry.Encoding == ResultCode.ResultOne)
+                                    if (versionedEntry.Encoding == ResultCode.Ascii)
                                     {
                                         ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                                         string asciiText = asciiEncoding.GetString(entry.Data);
                                         folderNode.AddFile(asciiText, record.Offset);
                                     }
-                                    else if (versionedEntry.Encoding == ResultCode.ResultTwo)
+                                    else if (versionedEntry.Encoding == ResultCode.Unicode)
                                     {
                                         UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
                                         string unicodeText = unicodeEncoding.GetString(entry.Data);

@@ -1,15 +1,15 @@
 namespace App
 {
     /// <summary>
-    /// Byte-backed; a default ResultCode equals ResultZero.
+    /// Byte-backed; a default ResultCode equals None.
     /// </summary>
     internal enum ResultCode : byte
     {
         
-        ResultZero = 0,
+        None = 0,
         
-        ResultOne = 1,
+        Ascii = 1,
         
-        ResultTwo = 2,
+        Unicode = 2,
     }
 }

@@ -211,7 +211,7 @@ namespace App
             }
             
             // Unlike PeekBlockKind, this consumes the four bytes.
-            return this.ReadString(4, ResultCode.ResultOne);
+            return this.ReadString(4, ResultCode.Ascii);
 
         }
 
@@ -348,14 +348,14 @@ namespace App
             this.BaseStream.Seek(stringPosition, SeekOrigin.Begin);
 
             string returnString;
-            if (stringType == ResultCode.ResultOne)
+            if (stringType == ResultCode.Ascii)
             {
                 byte[] holdBytes = this.ReadBytes(length);
 
                 ASCIIEncoding ae = new ASCIIEncoding();
                 returnString = ae.GetString(holdBytes);
             }
-            else if (stringType == ResultCode.ResultTwo)
+            else if (stringType == ResultCode.Unicode)
             {
                 byte[] holdBytes = this.ReadBytes(length);
 
@@ -377,7 +377,7 @@ namespace App
         public string ReadString(int length, ResultCode stringType)
         {
             string returnString = "";
-            if (stringType == ResultCode.ResultOne)
+            if (stringType == ResultCode.Ascii)
             {
                 byte[] holdBytes = this.ReadBytes(length);
 
@@ -387,7 +387,7 @@ namespace App
 
 
             }
-            else if (stringType == ResultCode.ResultTwo)
+            else if (stringType == ResultCode.Unicode)
             {
                 byte[] holdBytes = this.ReadBytes(length);
 

@@ -27,7 +27,7 @@ namespace App.Tests
             writer.Write((uint)kind);
             writer.Write(new byte[40]);
             writer.Write(new byte[4]);
-            writer.Write((byte)ResultCode.ResultOne);
+            writer.Write((byte)ResultCode.Ascii);
             writer.Write(new byte[3]);
             record.Position = 10;
             writer.Write(typeCode);
