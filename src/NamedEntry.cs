@@ -4,7 +4,7 @@ namespace App
 
     internal class NamedEntry : RecordHeader
     {
-        public MaskBits Kind2;
+        public MaskBits Flags;
         public string Name;
         public string Owner;
         public string Location;
@@ -15,7 +15,7 @@ namespace App
             try
             {
                 base.ReadHeader(reader);
-                this.Kind2 = (MaskBits) reader.ReadUInt32();
+                this.Flags = (MaskBits) reader.ReadUInt32();
                 this.Name = reader.ReadStringAt(Offset, Encoding);
                 this.Owner = reader.ReadStringAt(Offset, Encoding);
                 this.Location = reader.ReadStringAt(Offset, Encoding);

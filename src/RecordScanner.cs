@@ -201,7 +201,7 @@ namespace App
                         // With ExtendedSix set, the folder name comes from the "TextFile" child.
                         // Ascii data is read as ASCII and Unicode data as UTF-16
                         // little-endian. Any other encoding adds no folder.
-                        if ((timestampedEntry.Kind4 & ExtendedFlags.ExtendedSix) == ExtendedFlags.ExtendedSix)
+                        if ((timestampedEntry.Flags & ExtendedFlags.ExtendedSix) == ExtendedFlags.ExtendedSix)
                         {
                             foreach (ArchiveEntry entry in timestampedEntry.Children)
                             {
@@ -246,7 +246,7 @@ namespace App
                     {
                         VersionedEntry versionedEntry = (VersionedEntry)record;
 
-                        if ((versionedEntry.Kind5 & OptionFlags.FlagSix) != 0)
+                        if ((versionedEntry.Flags & OptionFlags.FlagSix) != 0)
                         {
                             foreach (ArchiveEntry entry in versionedEntry.Children)
                             {

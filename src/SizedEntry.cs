@@ -2,7 +2,7 @@ namespace App
 {
     internal class SizedEntry : RecordHeader
     {
-        public ExtraFlags Kind3;
+        public ExtraFlags Flags;
         public ulong Offset3;
         public ulong Size;
         public ushort Count;
@@ -10,7 +10,7 @@ namespace App
         public SizedEntry(TapeReader reader, bool isBlockMode, bool extractFiles, string outputPath)
         {
             base.ReadHeader(reader);
-            this.Kind3 = (ExtraFlags) reader.ReadUInt32();
+            this.Flags = (ExtraFlags) reader.ReadUInt32();
             this.Offset3 = reader.ReadUInt64();
             this.Size = reader.ReadUInt64();
             this.Count = reader.ReadUInt16();

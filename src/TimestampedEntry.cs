@@ -4,7 +4,7 @@ namespace App
 
     internal class TimestampedEntry : RecordHeader
     {
-        public ExtendedFlags Kind4;
+        public ExtendedFlags Flags;
         public DateTime CreatedAt;
         public DateTime AccessedAt;
         public DateTime WrittenAt;
@@ -17,7 +17,7 @@ namespace App
             try
             {
                 base.ReadHeader(reader);
-                this.Kind4 = (ExtendedFlags) reader.ReadUInt32();
+                this.Flags = (ExtendedFlags) reader.ReadUInt32();
                 this.CreatedAt = reader.ReadDateTime();
                 this.AccessedAt = reader.ReadDateTime();
                 this.WrittenAt = reader.ReadDateTime();

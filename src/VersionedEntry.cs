@@ -4,7 +4,7 @@ namespace App
 
     internal class VersionedEntry : RecordHeader
     {
-        public OptionFlags Kind5;
+        public OptionFlags Flags;
         public DateTime CreatedAt;
         public DateTime AccessedAt;
         public DateTime WrittenAt;
@@ -18,7 +18,7 @@ namespace App
             try
             {
                 base.ReadHeader(reader);
-                this.Kind5 = (OptionFlags) reader.ReadUInt32();
+                this.Flags = (OptionFlags) reader.ReadUInt32();
                 this.CreatedAt = reader.ReadDateTime();
                 this.AccessedAt = reader.ReadDateTime();
                 this.WrittenAt = reader.ReadDateTime();
