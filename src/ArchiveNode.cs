@@ -13,12 +13,12 @@ namespace App
         private List<ArchiveNode> SubdirFiles;
 
 		/// <summary>
-		/// The default kind StepIdle is refused by Extract.
+		/// The default kind None is refused by Extract.
 		/// </summary>
 		public ArchiveNode()
 		{
 			sName = "";
-            eFileType = StepState.StepIdle;
+            eFileType = StepState.None;
 			iAddress = 0;
             ParentDirectory = null;
             SubdirFiles = new List<ArchiveNode>();
@@ -74,11 +74,11 @@ namespace App
 
         /// <summary>
         /// Each Add method sets the parent link and appends without checking names, so duplicates
-        /// are kept. Folder is StepPaused, root StepRunning, pending StepStarted and file StepDone.
+        /// are kept. A root is a volume.
         /// </summary>
         public ArchiveNode AddFolder(string sName, Int64 iAddress)
         {
-            ArchiveNode fileNew = new ArchiveNode(sName, StepState.StepPaused, iAddress);
+            ArchiveNode fileNew = new ArchiveNode(sName, StepState.Folder, iAddress);
             fileNew.ParentDirectory = this;
             SubdirFiles.Add(fileNew);
 
@@ -87,16 +87,16 @@ namespace App
 
         public ArchiveNode AddRoot(string sName, Int64 iAddress)
         {
-            ArchiveNode fileNew = new ArchiveNode(sName, StepState.StepRunning, iAddress);
+            ArchiveNode fileNew = new ArchiveNode(sName, StepState.Volume, iAddress);
             fileNew.ParentDirectory = this;
             SubdirFiles.Add(fileNew);
 
             return fileNew;
         }
 
-        public ArchiveNode AddPending(string sName, Int64 iAddress)
+        public ArchiveNode AddSession(string sName, Int64 iAddress)
         {
-            ArchiveNode fileNew = new ArchiveNode(sName, StepState.StepStarted, iAddress);
+            ArchiveNode fileNew = new ArchiveNode(sName, StepState.Session, iAddress);
             fileNew.ParentDirectory = this;
             SubdirFiles.Add(fileNew);
 
@@ -105,7 +105,7 @@ namespace App
 
         public ArchiveNode AddFile(string sName, Int64 iAddress)
         {
-            ArchiveNode fileNew = new ArchiveNode(sName, StepState.StepDone, iAddress);
+            ArchiveNode fileNew = new ArchiveNode(sName, StepState.File, iAddress);
             fileNew.ParentDirectory = this;
             SubdirFiles.Add(fileNew);
 
@@ -120,9 +120,9 @@ namespace App
                 sOutputFolder += '\\';
 
             // If we aren't a file or directory, we can't extract
-            if (eFileType == StepState.StepIdle || eFileType == StepState.StepStarted)
+            if (eFileType == StepState.None || eFileType == StepState.Session)
                 throw new Exception(StringPool.ReadString(1092));
-            else if (eFileType == StepState.StepRunning)
+            else if (eFileType == StepState.Volume)
             {
                 // Build a new directory name for this directory
                 DirectoryInfo NewDirectory = Directory.CreateDirectory(PathInsideFolder(sOutputFolder, sName));
@@ -130,18 +130,18 @@ namespace App
                 foreach (ArchiveNode fileSub in SubdirFiles)
                     fileSub.Extract(Parent, sOutputFolder, ref sNewDirectory);
             }
-            else if (eFileType == StepState.StepPaused)
+            else if (eFileType == StepState.Folder)
             {
                 // Build a new directory name for this directory
                 DirectoryInfo NewDirectory = Directory.CreateDirectory(PathInsideFolder(sOutputFolder, sName));
 
                 foreach (ArchiveNode fileSub in SubdirFiles)
                 {
-                    if (fileSub.eFileType != StepState.StepDone)
+                    if (fileSub.eFileType != StepState.File)
                         fileSub.Extract(Parent, NewDirectory.FullName, ref sNewDirectory);
                 }
             }
-            else if (eFileType == StepState.StepDone)
+            else if (eFileType == StepState.File)
             {
                 // Create directory for backup
                 Directory.CreateDirectory(sOutputFolder);

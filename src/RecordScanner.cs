@@ -80,7 +80,7 @@ namespace App
 
             ArchiveNode root;
             if (fileEntry != null)
-                root = new ArchiveNode(fileEntry.Path, StepState.StepIdle, 0L);
+                root = new ArchiveNode(fileEntry.Path, StepState.None, 0L);
             else
                 root = new ArchiveNode();
 
@@ -163,7 +163,7 @@ namespace App
                             // the previous session.
                             if (extendedEntry.Title != "")
                             {
-                                sessionNode = root.AddPending(
+                                sessionNode = root.AddSession(
                                     "Start Date=" +
                                         extendedEntry.Height +
                                         " Start Time=" +

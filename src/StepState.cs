@@ -1,19 +1,19 @@
 namespace App
 {
     /// <summary>
-    /// Zero is StepIdle, so an unset StepState reads as idle.
+    /// Zero is None, so an unset StepState reads as None.
     /// </summary>
     internal enum StepState
     {
         
-        StepIdle = 0,
+        None = 0,
         
-        StepStarted = 1,
+        Session = 1,
         
-        StepRunning = 2,
+        Volume = 2,
         
-        StepPaused = 3,
+        Folder = 3,
         
-        StepDone = 4,
+        File = 4,
     }
 }

@@ -31,18 +31,18 @@ namespace App.Tests
             ArchiveNode root = Parse(TapeFile.Sample(), 0, percentages, new List<string>());
 
             Assert.Equal("Backup", root.Name);
-            Assert.Equal(StepState.StepIdle, root.Kind);
+            Assert.Equal(StepState.None, root.Kind);
             ArchiveNode session = Assert.Single(root.Children);
             Assert.Equal("Start Date=7 Start Time=10:30", session.Name);
-            Assert.Equal(StepState.StepStarted, session.Kind);
+            Assert.Equal(StepState.Session, session.Kind);
             ArchiveNode volume = Assert.Single(session.Children);
             Assert.Equal("C:", volume.Name);
-            Assert.Equal(StepState.StepRunning, volume.Kind);
+            Assert.Equal(StepState.Volume, volume.Kind);
             ArchiveNode folder = Assert.Single(volume.Children);
             Assert.Equal("Data\\Sub", folder.Name);
-            Assert.Equal(StepState.StepPaused, folder.Kind);
+            Assert.Equal(StepState.Folder, folder.Kind);
             Assert.Equal(new[] { "a.txt", "b.txt" }, folder.Children.ConvertAll(file => file.Name));
-            Assert.All(folder.Children, file => Assert.Equal(StepState.StepDone, file.Kind));
+            Assert.All(folder.Children, file => Assert.Equal(StepState.File, file.Kind));
             Assert.Equal(100, percentages[percentages.Count - 1]);
         }
 

@@ -115,7 +115,7 @@ namespace BRTapeRecovery
             foreach (TreeNode treeNode in nodes)
             {
                 StepState kind = ((ArchiveNode)treeNode.Tag).Kind;
-                if (kind == StepState.StepIdle || kind == StepState.StepStarted)
+                if (kind == StepState.None || kind == StepState.Session)
                     treeNode.HideCheckBox();
                 HideRefusedCheckBoxes(treeNode.Nodes);
             }
